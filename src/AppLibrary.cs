@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DXMapMaker
 {
-    class AppLibrary
+    public class AppLibrary
     {
         public string getHeaderTop()
         {
