@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace DXMapMaker
@@ -18,8 +19,9 @@ namespace DXMapMaker
                 return 1;
             }
 
-            string position = lib.getGoogleLegendPositions()[0];
-            if (args.Length > 2 && Array.IndexOf(lib.getGoogleLegendPositions(), args[2]) >= 0)
+            string[] positions = lib.getGoogleLegendPositions();
+            string position = positions[0];
+            if (args.Length > 2 && Array.IndexOf(positions, args[2]) >= 0)
             {
                 position = args[2];
             }
@@ -30,8 +32,8 @@ namespace DXMapMaker
                 "<script src=\"https://maps.googleapis.com/maps/api/js?callback=initMap\" defer></script>" + Environment.NewLine +
                 "<script>" + Environment.NewLine +
                 "\tfunction initMap() {" + Environment.NewLine +
-                "\t\tconst center = { lat: " + lat.ToString(System.Globalization.CultureInfo.InvariantCulture) +
-                ", lng: " + lng.ToString(System.Globalization.CultureInfo.InvariantCulture) + " };" + Environment.NewLine +
+                "\t\tconst center = { lat: " + lat.ToString(CultureInfo.InvariantCulture) +
+                ", lng: " + lng.ToString(CultureInfo.InvariantCulture) + " };" + Environment.NewLine +
                 "\t\tconst map = new google.maps.Map(document.getElementById(\"map\"), { zoom: 12, center: center });" + Environment.NewLine +
                 "\t\tconst icons = { point: { name: \"Point\", icon: \"https://maps.google.com/mapfiles/ms/icons/red-dot.png\" } };" + Environment.NewLine +
                 "\t\tnew google.maps.Marker({ position: center, map: map, icon: icons.point.icon });" + Environment.NewLine +
