@@ -222,7 +222,7 @@ namespace DXMapMaker
         public double ConfirmValidCoordinate(string inValue)
         {
             double val = 0;
-            bool validDouble = double.TryParse(inValue, out val);
+            bool validDouble = double.TryParse(inValue, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val);
             if (!validDouble)
             {
                 return 1000;

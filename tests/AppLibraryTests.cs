@@ -70,10 +70,11 @@ namespace DXMapMaker.Tests
         public void CoordinateTypedAsTextComesBackAndOtherwiseIs1000()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
                 Assert.Equal(-0.1278, lib.ConfirmValidCoordinate("-0.1278"));
+                Assert.Equal(1000, lib.ConfirmValidCoordinate("51,5074"));
                 Assert.Equal(1000, lib.ConfirmValidCoordinate(""));
                 Assert.Equal(1000, lib.ConfirmValidCoordinate("north"));
             }
