@@ -48,17 +48,16 @@ namespace DXMapMaker
 
         public string getCSSBasic()
         {
-            string result = Environment.NewLine + "<style type=\"text/css\">" +
+            return Environment.NewLine + "<style type=\"text/css\">" +
             Environment.NewLine + "\tbody,html { height: 100%; margin: 0; padding: 0;    }" + 
             Environment.NewLine + Environment.NewLine + "\t#map {   height: 100%; width: 100%;   }";
-            return result;
         }
 
 
 
         public string getCSSForEmbedded()
         {
-            string result = Environment.NewLine + "<style type=\"text/css\">" +
+            return Environment.NewLine + "<style type=\"text/css\">" +
                                             Environment.NewLine + "\thtml, body {margin:0;padding:0;height:100%;}" +
                                             Environment.NewLine + "\t#container" +
                                             Environment.NewLine + "\t{" +
@@ -85,13 +84,11 @@ namespace DXMapMaker
                                             Environment.NewLine + "\t\tfont-size: 20px;" +
                                             Environment.NewLine + "\t\tcolor: #000;" +
                                             Environment.NewLine + "\t}" + Environment.NewLine;
-
-            return result;
         }
 
         public string getCSSForLeftSideBar()
         {
-            string result = Environment.NewLine + "<style type=\"text/css\">" +
+            return Environment.NewLine + "<style type=\"text/css\">" +
                 Environment.NewLine + "\thtml, body {margin:0;padding:0;height:100%;}" +
                 Environment.NewLine + "\t#sidebar" +
                 Environment.NewLine + "\t{" +
@@ -101,14 +98,11 @@ namespace DXMapMaker
                 Environment.NewLine + "\t\tbackground-color: gainsboro; " +
                 Environment.NewLine + "\t}" +
                 Environment.NewLine + "\t#map { width: auto; height: inherit; overflow: auto;   }";
-                
-
-            return result;
         }
 
         public string getCSSForRightSideBar()
         {
-            string result = Environment.NewLine + "<style type=\"text/css\">" +
+            return Environment.NewLine + "<style type=\"text/css\">" +
             Environment.NewLine + "\thtml, body {margin:0;padding:0;height:100%;}" +
             Environment.NewLine + "\t#container" + 
             Environment.NewLine + "\t{" + 
@@ -129,8 +123,6 @@ namespace DXMapMaker
             Environment.NewLine + "\t\tbackground-color: gainsboro; " +
             Environment.NewLine + "\t}" + 
             Environment.NewLine + "\t#map {   height: 100%; width: 100%;   }";
-           
-            return result;
         }
 
         public string getCSSTopBar()
@@ -155,7 +147,7 @@ namespace DXMapMaker
 
         public string getCSSBottomBar()
         {
-            string result = getCSSBasic() + Environment.NewLine + Environment.NewLine +
+            return getCSSBasic() + Environment.NewLine + Environment.NewLine +
                     "\t.as-table {" +
                     Environment.NewLine + "\t\tdisplay: table;" +
                     Environment.NewLine + "\t\theight: 100%;" +
@@ -169,12 +161,11 @@ namespace DXMapMaker
                     Environment.NewLine + "\t\theight: 100%;" +
                     Environment.NewLine + "\t\twidth: 100 %;" +
                     Environment.NewLine + "\t}" + Environment.NewLine + Environment.NewLine;
-            return result;
         }
 
         private string getWrapperBlock(string[] widthBlock)
         {
-            string result = "\t#wrapper {" +
+            return "\t#wrapper {" +
                                         Environment.NewLine + "\t\tdisplay:table;" +
                                         Environment.NewLine + "\t\twidth:100%;" +
                                         Environment.NewLine + "\t\theight: 100%;" +
@@ -190,12 +181,11 @@ namespace DXMapMaker
                                         Environment.NewLine + "\t\tdisplay:table-cell;" +
                                         Environment.NewLine + "\t\tbackground-color:gainsboro;" +
                                         Environment.NewLine + widthBlock[2] + Environment.NewLine + "\t}" + Environment.NewLine + Environment.NewLine;
-            return result;
         }
 
         public string getLegendCSS()
         {
-            string result =
+            return
                 Environment.NewLine + "\t#legend {" +
                 Environment.NewLine + "\t\tfont-family: Arial, sans-serif;" +
                 Environment.NewLine + "\t\tfont-size: 16px;" +
@@ -210,13 +200,11 @@ namespace DXMapMaker
                 Environment.NewLine + "\t#legend img {" +
                 Environment.NewLine + "\t\tvertical-align: middle;" +
                 Environment.NewLine + "\t}" + Environment.NewLine;
-            return result;
         }
 
         public string[] getGoogleLegendPositions()
         {
-            string[] result = {"LEFT_BOTTOM", "LEFT_CENTER", "LEFT_TOP", "RIGHT_BOTTOM", "RIGHT_CENTER", "RIGHT_TOP", "TOP_CENTER", "BOTTOM_CENTER"};
-            return result;
+            return new string[] {"LEFT_BOTTOM", "LEFT_CENTER", "LEFT_TOP", "RIGHT_BOTTOM", "RIGHT_CENTER", "RIGHT_TOP", "TOP_CENTER", "BOTTOM_CENTER"};
         }
 
         public double ConfirmValidCoordinate(string inValue)
