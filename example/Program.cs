@@ -26,7 +26,7 @@ namespace DXMapMaker
                 position = args[2];
             }
 
-            string page = lib.getHeaderTop() + "DXMapMaker" + "</title>" +
+            string page = lib.getHeaderTop() + "DXMapMaker</title>" +
                 lib.getCSSBasic() + lib.getLegendCSS() + "</style>" + Environment.NewLine +
                 lib.getScriptSRC() + Environment.NewLine +
                 "<script src=\"https://maps.googleapis.com/maps/api/js?callback=initMap\" defer></script>" + Environment.NewLine +
